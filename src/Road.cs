@@ -35,7 +35,7 @@ public class Road : MonoBehaviour
                 // Averaging both segment normals gives the corner direction; dividing by the
                 // cosine of the half-angle keeps the edges Width from each segment. Example: a 90
                 // degree turn gives 45 degrees, so the offset is Width times about 1.41.
-                Vector3 NNorm = (Vector2.Perpendicular(points[i + 1].position - points[i].position).normalized + Normal).normalized * Width;
+                Vector3 NNorm = ((Vector3)Vector2.Perpendicular(points[i + 1].position - points[i].position).normalized + Normal).normalized * Width;
                 Gizmos.color = Color.blue;
                 float angle = Vector2.Angle(Normal, NNorm);
                 NNorm = NNorm.normalized / Mathf.Cos(Mathf.Deg2Rad * angle) * Width;
@@ -75,7 +75,7 @@ public class Road : MonoBehaviour
             }
             if (i < points.Count - 1)
             {
-                Vector3 NNorm = (Vector2.Perpendicular(points[i + 1].position - points[i].position).normalized + Normal).normalized * Width;
+                Vector3 NNorm = ((Vector3)Vector2.Perpendicular(points[i + 1].position - points[i].position).normalized + Normal).normalized * Width;
                 float angle = Vector2.Angle(Normal, NNorm);
                 NNorm = NNorm.normalized / Mathf.Cos(Mathf.Deg2Rad * angle) * Width;
                 LinesRight.Add(points[i].position + NNorm - (Vector3)this.transform.position);
