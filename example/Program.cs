@@ -45,15 +45,15 @@ prophet.end = Make<Ending>(0, 0);
 prophet.end.EndScreen = new GameObject();
 prophet.end.EndScreen.SetActive(false);
 
-int pending = 0;
+string shown = "";
 void Run(int frames)
 {
     for (int i = 0; i < frames && !prophet.end.EndScreen.activeSelf; i++)
     {
         Engine.Frame(0.02f);
-        if (story.LinesToShow.Count < pending)
-            Console.WriteLine($"Text boxes: {story.Name1.text.Replace("\n", "")}: {story.Text1.text} / {story.Name2.text.Replace("\n", "")}: {story.Text2.text}");
-        pending = story.LinesToShow.Count;
+        if (story.Text1.text == "" && shown != "")
+            Console.WriteLine(shown);
+        shown = story.Text1.text == "" ? "" : $"Text boxes: {story.Name1.text.Replace("\n", "")}: {story.Text1.text} / {story.Name2.text.Replace("\n", "")}: {story.Text2.text}";
     }
 }
 

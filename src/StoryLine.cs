@@ -53,12 +53,13 @@ public class StoryLine : MonoBehaviour
                 Im1.enabled = true; Im2.enabled = false;
                 foreach (Image i in GetComponentsInChildren<Image>())
                 {
-                    i.enabled = true;
+                    i.enabled = i != Im2;
                 }
                 // WaitForSeconds uses scaled time, so at 0.3 each 0.03 s letter takes about 0.1 s
                 // real time.
                 Time.timeScale = 0.3f;
                 string[] lines = LinesToShow[0].Split(new char[] { '|' });
+                LinesToShow.RemoveAt(0);
                 Text1.text = ""; Text2.text = ""; 
                 SoundCollection.Main.PlayRandom();
                 foreach (char i in lines[0])
@@ -84,7 +85,6 @@ public class StoryLine : MonoBehaviour
                 {
                     Im2.enabled = false; Name2.text = "";
                 }
-                LinesToShow.RemoveAt(0);
                 yield return new WaitForSeconds(0.5f);
                 Text1.text = "";Text2.text = "";
                 Time.timeScale = 1;

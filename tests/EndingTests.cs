@@ -14,14 +14,20 @@ public class EndingTests : SceneTest
         return ending;
     }
 
-    [Fact]
-    public void TheProphetDescendsQueuesLine14AndEndsTheGameTenSecondsLater()
+    static StoryLine MakeStory()
     {
         Make<AudioSource>(parent: Make<SoundCollection>());
         StoryLine story = Make<StoryLine>();
         story.Lines.AddRange(Enumerable.Range(0, 15).Select(i => "line " + i));
         story.Text1 = story.Text2 = story.Name1 = story.Name2 = Make<Text>(parent: story);
         story.Im1 = story.Im2 = Make<Image>(parent: story);
+        return story;
+    }
+
+    [Fact]
+    public void TheProphetDescendsQueuesLine14AndEndsTheGameTenSecondsLater()
+    {
+        StoryLine story = MakeStory();
         Prophet prophet = Make<Prophet>(0, 0);
         prophet.end = MakeEnding();
         Engine.Frame(0.02f);
@@ -44,6 +50,26 @@ public class EndingTests : SceneTest
         while (!prophet.end.EndScreen.activeSelf && Time.time < queued + 20)
             Engine.Frame(0.02f);
         Assert.InRange(Time.time - queued, 9.9f, 10.1f);
+    }
+
+    [Fact]
+    public void Line14StillShowsWhenTheProphetArrivesWhileALineIsTyped()
+    {
+        StoryLine story = MakeStory();
+        story.Lines[1] = new string('a', 200);
+        Prophet prophet = Make<Prophet>(0, 0);
+        prophet.end = MakeEnding();
+        Frames(50);
+        prophet.Launch();
+        story.ShowLine(1);
+        bool shown = false;
+        for (int i = 0; i < 3000; i++)
+        {
+            Engine.Frame(0.02f);
+            shown |= story.Text1.text == "line 14";
+        }
+        Assert.True(shown);
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]
