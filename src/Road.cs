@@ -8,6 +8,7 @@ public class Road : MonoBehaviour
     public float Width;
     public UnityEngine.Material Main;
     public float AdditionalUpPath;
+    Mesh m;
     public void OnDrawGizmos()
     {
         Gizmos.color = Color.green;
@@ -56,11 +57,14 @@ public class Road : MonoBehaviour
         }
     }
     /// <summary>
-    /// Needs at least two points, or LinesLeft[0] throws. A new mesh is built on every call.
+    /// Needs at least two points, or LinesLeft[0] throws. The same mesh is cleared and rebuilt on
+    /// every call.
     /// </summary>
     public void Refresh()
     {
-        Mesh m = new Mesh();
+        if (m == null)
+            m = new Mesh();
+        m.Clear();
         List<Vector3> LinesRight = new List<Vector3>();
         List<Vector3> LinesLeft = new List<Vector3>();
         for (int i = 1; i < points.Count; i++)

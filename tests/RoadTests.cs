@@ -30,6 +30,8 @@ public class RoadTests : SceneTest
         Assert.Equal(new[] { 0, 1, 2, 1, 3, 2, 4, 5, 6, 5, 7, 6 }, mesh.triangles);
         Near(new float[] { 0, 0, 3, 1, -2, 0, 1, 1, 0, 0 }, mesh.uv.Select(u => u.y).ToArray());
         Assert.Equal(10, mesh.normals.Length);
+        Engine.Frame(0.02f);
+        Assert.Same(mesh, road.GetComponent<MeshFilter>().mesh);
     }
 
     [Fact]

@@ -41,6 +41,7 @@ namespace UnityEngine
         public Vector2[] uv { get; set; }
         public Vector3[] normals { get; set; }
         public int[] triangles { get; set; }
+        public void Clear() => (vertices, uv, normals, triangles) = (new Vector3[0], new Vector2[0], new Vector3[0], new int[0]);
     }
 
     public sealed class MeshFilter : Component
