@@ -50,11 +50,11 @@ public class StoryLine : MonoBehaviour
                     TimeSlow.Play();
                 }
                 Name1.text = "Chicken No \n" + UnityEngine.Random.Range(10,10000).ToString();
-                Im1.enabled = true; Im2.enabled = false;
                 foreach (Image i in GetComponentsInChildren<Image>())
                 {
-                    i.enabled = i != Im2;
+                    i.enabled = true;
                 }
+                Im1.enabled = true; Im2.enabled = false;
                 // WaitForSeconds uses scaled time, so at 0.3 each 0.03 s letter takes about 0.1 s
                 // real time.
                 Time.timeScale = 0.3f;
