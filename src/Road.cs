@@ -74,21 +74,21 @@ public class Road : MonoBehaviour
             {
                 // Subtracting the object position converts to local space; this ignores rotation
                 // and scale.
-                LinesRight.Add(points[i - 1].position + Normal * Width - (Vector3)this.transform.position);
-                LinesLeft.Add(points[i - 1].position - Normal * Width - (Vector3)this.transform.position);
+                LinesRight.Add(points[i - 1].position + Normal * Width - this.transform.position);
+                LinesLeft.Add(points[i - 1].position - Normal * Width - this.transform.position);
             }
             if (i < points.Count - 1)
             {
                 Vector3 NNorm = ((Vector3)Vector2.Perpendicular(points[i + 1].position - points[i].position).normalized + Normal).normalized * Width;
                 float angle = Vector2.Angle(Normal, NNorm);
                 NNorm = NNorm.normalized / Mathf.Cos(Mathf.Deg2Rad * angle) * Width;
-                LinesRight.Add(points[i].position + NNorm - (Vector3)this.transform.position);
-                LinesLeft.Add(points[i].position - NNorm - (Vector3)this.transform.position);
+                LinesRight.Add(points[i].position + NNorm - this.transform.position);
+                LinesLeft.Add(points[i].position - NNorm - this.transform.position);
             }
             if (i == points.Count - 1)
             {
-                LinesRight.Add(points[i].position + Normal * Width - (Vector3)this.transform.position);
-                LinesLeft.Add(points[i].position - Normal * Width - (Vector3)this.transform.position);
+                LinesRight.Add(points[i].position + Normal * Width - this.transform.position);
+                LinesLeft.Add(points[i].position - Normal * Width - this.transform.position);
             }
         }
         // Each edge pair after the first is added twice, so quad i uses vertices i*4-4 to i*4-1;
@@ -105,8 +105,6 @@ public class Road : MonoBehaviour
         uvs.Add(new Vector2(1, 0));
         float currentL = 0;
         float currentR = 0;
-        // Only one triangle per step and the indices run past vertices added so far: step i adds
-        // vertices 4i-2 to 4i+1 but the triangles use 4i-4 to 4i-1.
         for (int i = 1; i < LinesLeft.Count; i++)
         {
             normals.Add(Vector3.forward);
