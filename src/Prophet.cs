@@ -13,7 +13,7 @@ public class Prophet : MonoBehaviour
     public Ending end;
     public bool IsStarted;
     public float Rest = 40;
-    float temp;
+    float frames;
     public void Start()
     {
         Main = this;
@@ -24,15 +24,15 @@ public class Prophet : MonoBehaviour
     }
     void Update()
     {
-        temp++;
+        frames++;
     }
     public void Launch()
     {
-        // temp counts frames, not seconds, so Rest is a frame count; Launch does nothing before
-        // that many frames or after the first start.
-        if (!IsStarted&&temp>Rest)
+        // Rest is a frame count, not seconds; Launch does nothing before that many frames or after
+        // the first start.
+        if (!IsStarted&&frames>Rest)
         {
-            temp = 0;
+            frames = 0;
             StartCoroutine(Sequence());
             IsStarted = true;
         }
